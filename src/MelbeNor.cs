@@ -34,7 +34,7 @@ public sealed class MelbeNor:BaseUnityPlugin
             if(!File.Exists(Path.Combine(textureDirectory,"objecttexture_"+prefabName+"_Banner_1_border"+paint+"_d_MainTex.png")) ||
                !File.Exists(Path.Combine(textureDirectory,"objecttexture_"+prefabName+"_"+normalName+"_BumpMap.png"))) return;
             GameObject banner=__instance.GetPrefab(prefabName);
-            if(banner==null){MelbeNor.self.Logger.LogWarning("Red banner unavailable; leaving vanilla layout.");return;}
+            if(banner==null){MelbeNor.self.Logger.LogWarning(colour+" banner unavailable; leaving vanilla layout.");return;}
             foreach(Renderer r in banner.GetComponentsInChildren<Renderer>(true)){
                 Material m=r.sharedMaterial;
                 if(m==null||!m.name.StartsWith(materialName??"Banner_Border_"+paint+"_1_mat")) continue;
