@@ -22,7 +22,7 @@ public sealed class MelbeNor:BaseUnityPlugin
                 materialName:"Banner_Border_BlackWhite_mat",
                 normalName:"Banner_1_borderBlackWhite_n");
         }
-        static void Apply(ZNetScene __instance,string prefabName,string paint,string colour,
+        static void Apply(ZNetScene scene,string prefabName,string paint,string colour,
             string materialName=null,string normalName="Banner_1_border_n"){
             string pluginDirectory=Path.GetDirectoryName(typeof(MelbeNor).Assembly.Location);
             string textureDirectory=Path.Combine(pluginDirectory,"CustomTextures");
@@ -33,7 +33,7 @@ public sealed class MelbeNor:BaseUnityPlugin
             // touching the prefab.
             if(!File.Exists(Path.Combine(textureDirectory,"objecttexture_"+prefabName+"_Banner_1_border"+paint+"_d_MainTex.png")) ||
                !File.Exists(Path.Combine(textureDirectory,"objecttexture_"+prefabName+"_"+normalName+"_BumpMap.png"))) return;
-            GameObject banner=__instance.GetPrefab(prefabName);
+            GameObject banner=scene.GetPrefab(prefabName);
             if(banner==null){MelbeNor.self.Logger.LogWarning(colour+" banner unavailable; leaving vanilla layout.");return;}
             foreach(Renderer r in banner.GetComponentsInChildren<Renderer>(true)){
                 Material m=r.sharedMaterial;
